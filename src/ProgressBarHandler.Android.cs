@@ -20,7 +20,7 @@ namespace CALVINEX.Gestures.Handlers
 
         protected override global::Android.Widget.ProgressBar CreatePlatformView()
         {
-            return new GesturesProgressBarAndroidView(this.Context!);
+            return new GesturesProgressBarAndroidView(this.Context!) { Indeterminate = false, Max = ProgressBarExtensions.Maximum };
         }
 
         protected override void ConnectHandler(global::Android.Widget.ProgressBar platformView)
@@ -39,7 +39,7 @@ namespace CALVINEX.Gestures.Handlers
         {
             public IGestureAwareControl? Element;
 
-            public GesturesProgressBarAndroidView(global::Android.Content.Context context) : base(context)
+            public GesturesProgressBarAndroidView(global::Android.Content.Context context) : base(context, null, global::Android.Resource.Attribute.ProgressBarStyleHorizontal)
             {
             }
 

@@ -1,6 +1,24 @@
 // Stand-in for the Android host: only the members that the handlers and the recognizer call, so
 // the library builds and runs on plain .NET where no Android workload is served.
 
+namespace Android
+{
+    public static class Resource
+    {
+        public static class Attribute
+        {
+            public const int ProgressBarStyleHorizontal = 16842872;
+        }
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet
+    {
+    }
+}
+
 namespace Android.Content
 {
     /// <summary>
@@ -98,11 +116,25 @@ namespace Android.Widget
     using Android.Content;
     using Android.Views;
 
+    /// <summary>
+    /// Stand-in for an Android progress bar. The default style is a spinner that shows no
+    /// progress; the horizontal style is a bar that shows progress out of Max.
+    /// </summary>
     public class ProgressBar : View
     {
         public ProgressBar(Context context) : base(context)
         {
+            this.Indeterminate = true;
         }
+
+        public ProgressBar(Context context, Android.Util.IAttributeSet? attrs, int defStyleAttr) : base(context)
+        {
+            this.Indeterminate = defStyleAttr != Resource.Attribute.ProgressBarStyleHorizontal;
+        }
+
+        public bool Indeterminate { get; set; }
+
+        public int Max { get; set; } = 100;
     }
 
     public class ImageView : View

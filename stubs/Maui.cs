@@ -96,6 +96,14 @@ namespace Microsoft.Maui.Platform
 {
     using Android.Views;
 
+    public static class ProgressBarExtensions
+    {
+        /// <summary>
+        /// The native maximum that a progress from 0 to 1 is scaled to.
+        /// </summary>
+        public const int Maximum = 10000;
+    }
+
     public static class ContextExtensions
     {
         public static double FromPixels(this Context? self, double pixels)

@@ -11,6 +11,7 @@ using CALVINEX.Gestures.Handlers;
 
 using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
+using Microsoft.Maui.Platform;
 
 using Xunit;
 
@@ -65,6 +66,15 @@ public class GestureTests
         Assert.False(withoutCommands.Clickable);
         Assert.True(withoutCommands.Enabled);
         Assert.True(button.Clickable);
+    }
+
+    [Fact]
+    public void TheProgressBarIsAHorizontalBarOnMauisScale()
+    {
+        var bar = (global::Android.Widget.ProgressBar)Connect(new ProgressBarHandler(), new Control());
+
+        Assert.False(bar.Indeterminate);
+        Assert.Equal(ProgressBarExtensions.Maximum, bar.Max);
     }
 
     [Theory]
